@@ -1,0 +1,10 @@
+namespace DalneBex.Enumerados
+{
+    public enum AcaoRequestSefaz
+    {
+        AcaoNFeDistribuicaoDFe,
+        AcaoNfeStatusServico2,
+        AcaoNfeConsultaDest,
+        Nenhum
+    }
+}

@@ -1,0 +1,12 @@
+namespace DalneBex.Enumerados
+{
+    public enum AcaoSolicitacaoEnum
+    {
+        baixarnfecontracnpj,
+        baixarnfce,
+        verificardiretoriodfe,
+        xmlbaixados,
+        listarcertificados,
+        frmutilitarios
+    }
+}

@@ -1,0 +1,9 @@
+namespace DalneBex.Enumerados
+{
+    public enum ExtrairInfoCertificado
+    {
+        Cnpj = 0,
+        RazaoSocial = 1,
+        UF = 2             
+    }
+}

@@ -1,0 +1,9 @@
+namespace DalneBex.Enumerados
+{
+    public enum TipoConexaoBancoDados
+    {
+        ComBancoDados,
+        SemBancoDados,
+        CriarUsuario
+    }
+}
