@@ -8,7 +8,6 @@ namespace DalneBex.ModelosDAO
     using MySql.Data.MySqlClient;
     using Modelos;
     using DalneBex.Padrao;
-    using DalneBex.Interfaces;
     using System.Windows.Forms;
     using DalneBex.DB;
 
