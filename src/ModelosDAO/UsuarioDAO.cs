@@ -338,7 +338,7 @@ namespace DalneBex.ModelosDAO
                                 " usuario_alteracao_id, " +
                                 " usuario_inclusao_id, " +
                                 " Observacao, " +
-                                string.Format(" Inativo, grupo_usuario_Id FROM {1}.USUARIO WHERE Login <> 'SUPERVISOR' AND Senha <> '{0}' AND ", Utilitario.Criptografar("SENHA_SUPERVISOR"), AppInfo.Configuracao.Db_nome);
+                                string.Format(" Inativo, grupo_usuario_Id FROM {1}.usuario WHERE Login <> 'SUPERVISOR' AND Senha <> '{0}' AND ", Utilitario.Criptografar("SENHA_SUPERVISOR"), AppInfo.Configuracao.Db_nome);
                     dmlQuery = new MySqlCommand(dmlSQL + filtro, conn);
                 }
                 MySqlDataReader dmlReader = dmlQuery.ExecuteReader();
@@ -412,7 +412,7 @@ namespace DalneBex.ModelosDAO
                             " usuario_alteracao_id, " +
                             " usuario_inclusao_id, " +
                             " Observacao, " +
-                            string.Format(" Inativo, grupo_usuario_Id FROM {0}.USUARIO WHERE ", AppInfo.Configuracao.Db_nome);
+                            string.Format(" Inativo, grupo_usuario_Id FROM {0}.usuario WHERE ", AppInfo.Configuracao.Db_nome);
                     dmlQuery = new MySqlCommand(dmlSQL + filtro, conn);
                 }
                 MySqlDataReader dmlReader = dmlQuery.ExecuteReader();
@@ -486,7 +486,7 @@ namespace DalneBex.ModelosDAO
                             " usuario_alteracao_id, " +
                             " usuario_inclusao_id, " +
                             " Observacao, " +
-                            string.Format(" Inativo, grupo_usuario_Id FROM {0}.USUARIO WHERE ", AppInfo.Configuracao.Db_nome);
+                            string.Format(" Inativo, grupo_usuario_Id FROM {0}.usuario WHERE ", AppInfo.Configuracao.Db_nome);
                     dmlQuery = new MySqlCommand(dmlSQL + filtro, conn);
                 }
                 MySqlDataReader dmlReader = dmlQuery.ExecuteReader();

@@ -308,7 +308,7 @@ namespace DalneBex.Utilitarios {
         /// </summary>
         public string Db_senha
         {
-            get { return "<DB_PASSWORD>"; }
+            get { return "SENHA_PLACEHOLDER"; }
         }
         
         /// <summary>
