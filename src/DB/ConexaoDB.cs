@@ -33,12 +33,6 @@ namespace DalneBex.DB
         {
             this.DefinirConexao(Enumerados.TipoConexaoBancoDados.ComBancoDados);
         }
-
-        ~ConexaoDB()
-        {
-            if (_conexao.State == ConnectionState.Open)
-                _conexao.Close();
-        }
         #endregion
 
         #region Funções
