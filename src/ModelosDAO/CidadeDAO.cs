@@ -68,7 +68,7 @@ public override T Inserir<T>(T modelo) {
             "@observacao",
 
           // Field=usuario_inclusao_id, Type=int(11), Null=NO, Key=, Default=1, Extra=
-            (UnTipo.UsuarioInclusao == null ? "null" : AppInfo.UsuarioLogado.Id.ToString()),
+            (AppInfo.UsuarioLogado == null ? "null" : AppInfo.UsuarioLogado.Id.ToString()),
           // Field=usuario_alteracao_id, Type=int(11), Null=NO, Key=, Default=1, Extra=
            "null",
           // Field=data_inclusao, Type=datetime, Null=NO, Key=, Default=0000-00-00 00:00:00, Extra=

@@ -119,6 +119,7 @@ namespace DalneBex.Tests
             Assert.Equal("Chapada", cidade.Observacao);
             Assert.False(cidade.Inativo);
             Assert.Equal(DateTime.Today, cidade.DataInclusao.Date);
+            Assert.Equal("ADMIN", cidade.UsuarioInclusao.Login);
 
             cidade.Nome = "Alto Paraíso de Goiás";
             cidade.Uf = "MT";
