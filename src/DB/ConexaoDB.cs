@@ -236,7 +236,11 @@ namespace DalneBex.DB
                 Utilitario.Log(string.Format(
                     "Banco de dados existe, porém ocorreu um erro ao executar a adaptação do Banco de Dados. Detalhes: {0}", error.ToString()), true);
 
-                return executado;
+                return false;
+            }
+            finally
+            {
+                _conexao.Close();
             }
         }
 

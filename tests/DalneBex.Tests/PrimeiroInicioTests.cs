@@ -126,6 +126,16 @@ namespace DalneBex.Tests
             Assert.True(new ConexaoDB().AdaptarBancoDados());
 
             Assert.Equal(2, Ambiente.Contar("SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = 'welletra' AND table_name LIKE 'dfe\\_baixado%'"));
+
+            AppInfo.Configuracao.Db_servidor = "127.0.0.2";
+            try
+            {
+                Assert.False(new ConexaoDB().AdaptarBancoDados());
+            }
+            finally
+            {
+                AppInfo.Configuracao.Db_servidor = "localhost";
+            }
         }
 
         [Fact]
