@@ -211,9 +211,9 @@ namespace DalneBex.DB
                     ddlSQL += Environment.NewLine;
                     ddlSQL += "CREATE USER 'welletra'@'localhost' IDENTIFIED BY 'SENHA_PLACEHOLDER';";
                     ddlSQL += Environment.NewLine;
-                    ddlSQL += "GRANT ALL PRIVILEGES ON * . * TO 'welletra'@'%';";
+                    ddlSQL += string.Format("GRANT ALL PRIVILEGES ON {0}.* TO 'welletra'@'%';", IdentificadorSeguro(AppInfo.Configuracao.Db_nome));
                     ddlSQL += Environment.NewLine;
-                    ddlSQL += "GRANT ALL PRIVILEGES ON * . * TO 'welletra'@'localhost';";
+                    ddlSQL += string.Format("GRANT ALL PRIVILEGES ON {0}.* TO 'welletra'@'localhost';", IdentificadorSeguro(AppInfo.Configuracao.Db_nome));
                     ddlSQL += Environment.NewLine;
                     ddlSQL += "FLUSH PRIVILEGES;";
                     ddlSQL += Environment.NewLine;
@@ -468,7 +468,7 @@ namespace DalneBex.DB
 
                     this.ExecutarProcesso(pathMySqlServer, string.Format("--install {0}", nomeServico), true, true);
                     this.ExecutarProcesso(@"C:\Windows\System32\net.exe", string.Format("start {0}", nomeServico), true, true);
-                    this.ExecutarProcesso(pathMySql, "-uroot -e \"CREATE USER 'welletra'@'%' IDENTIFIED BY 'SENHA_PLACEHOLDER'; CREATE USER 'welletra'@'localhost' IDENTIFIED BY 'SENHA_PLACEHOLDER'; GRANT ALL PRIVILEGES ON * . * TO 'welletra'@'%'; GRANT ALL PRIVILEGES ON * . * TO 'welletra'@'localhost'; FLUSH PRIVILEGES; SET PASSWORD FOR 'root'@'localhost' = PASSWORD('SENHA_PLACEHOLDER');\"", true, true);
+                    this.ExecutarProcesso(pathMySql, string.Format("-uroot -e \"CREATE USER 'welletra'@'%' IDENTIFIED BY 'SENHA_PLACEHOLDER'; CREATE USER 'welletra'@'localhost' IDENTIFIED BY 'SENHA_PLACEHOLDER'; GRANT ALL PRIVILEGES ON {0}.* TO 'welletra'@'%'; GRANT ALL PRIVILEGES ON {0}.* TO 'welletra'@'localhost'; FLUSH PRIVILEGES; SET PASSWORD FOR 'root'@'localhost' = PASSWORD('SENHA_PLACEHOLDER');\"", IdentificadorSeguro(AppInfo.Configuracao.Db_nome).Replace("\"", "\\\"")), true, true);
                     this.ExecutarProcesso(pathMySql, string.Format("-uroot -pSENHA_PLACEHOLDER --execute=\"CREATE DATABASE {0}\"", IdentificadorSeguro(AppInfo.Configuracao.Db_nome).Replace("\"", "\\\"")), true, true);
 
                     return DialogResult.Yes;

@@ -53,6 +53,8 @@ namespace DalneBex.Tests
             new ConexaoDB().CreateDataBase();
 
             Assert.Equal(2, Ambiente.Contar("SELECT COUNT(*) FROM mysql.user WHERE User = 'welletra'"));
+            Assert.Equal(0, Ambiente.Contar("SELECT COUNT(*) FROM mysql.user WHERE User = 'welletra' AND Select_priv = 'Y'"));
+            Assert.Equal(2, Ambiente.Contar("SELECT COUNT(*) FROM mysql.db WHERE User = 'welletra' AND Db = 'welletra'"));
             Assert.Equal(6, Ambiente.Contar("SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = 'welletra'"));
             Assert.Equal("[SUPERVISOR]|[APLICAÇÃO]|\n[ADMIN]|[ADMINISTRAÇÃO]|\n", Ambiente.Linhas(
                 "SELECT u.Login, g.Nome FROM welletra.usuario u JOIN welletra.grupo_usuario g ON g.Id = u.grupo_usuario_Id ORDER BY u.Id"));
