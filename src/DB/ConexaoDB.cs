@@ -339,7 +339,7 @@ namespace DalneBex.DB
                             texto = string.Empty;
                             texto = File.ReadAllText(arquivo.FullName, System.Text.Encoding.Default);
 
-                            texto = texto.Replace("\n", "").Replace("\r", "");
+                            texto = texto.Replace("\r", "");
 
                             storeds = texto.Split(';');
 

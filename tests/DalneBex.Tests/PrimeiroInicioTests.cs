@@ -86,7 +86,7 @@ namespace DalneBex.Tests
             string arquivo = Path.Combine(pasta, "cidade_teste.adpdbsql");
             string sql = "INSERT INTO cidade(uf, codigo_ibge, nome, observacao, data_inclusao) VALUES ('GO', 5220009, 'São João d''Aliança', 'C:\\\\dados', NOW());";
             Directory.CreateDirectory(pasta);
-            File.WriteAllText(arquivo, "-- Autor: >> Fulano <<;\n-- Data: >> 2026-12-01 <<;\n-- Motivo: >> Cidade de teste <<;\n" + Separador + "\n" + sql + "\n");
+            File.WriteAllText(arquivo, "-- Autor: >> Fulano <<;\n-- Data: >> 2026-12-01 <<;\n-- Motivo: >> Cidade de teste <<;\n" + Separador + "\n-- cidade de teste\n" + sql + "\n");
 
             new ConexaoDB().CreateDataBase();
 
@@ -94,7 +94,7 @@ namespace DalneBex.Tests
             ScriptAdaptaBanco registro = new ScriptAdaptaBancoDAO().Listar<ScriptAdaptaBanco>(" Autor = 'Fulano'").Single();
             Assert.Equal("Cidade de teste", registro.Motivo);
             Assert.Equal(new DateTime(2026, 12, 1), registro.DataCriacao);
-            Assert.EndsWith(Separador + sql, registro.Script);
+            Assert.EndsWith(Separador + "\n-- cidade de teste\n" + sql + "\n", registro.Script);
             Assert.False(File.Exists(arquivo));
             Assert.Single(Directory.GetFiles(Path.Combine(pasta, "Executado"), "cidade_teste.adpdbsql.exec2*"));
         }
