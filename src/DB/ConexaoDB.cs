@@ -38,7 +38,7 @@ namespace DalneBex.DB
         #region Funções
         public static T SelecionarReg<T>(Type modelo, Type modeloDAO, string filtro = "")
         {
-            return SelecionarRegs(modelo, modeloDAO, filtro).OfType<T>().FirstOrDefault();
+            return (SelecionarRegs(modelo, modeloDAO, filtro) ?? new List<Object>()).OfType<T>().FirstOrDefault();
         }
 
         public static List<Object> SelecionarRegs(Type modelo, Type modeloDAO, string filtro = "")

@@ -187,6 +187,12 @@ namespace DalneBex.Tests
             Assert.Equal("ADMINISTRAÇÃO", admin.GrupoUsuario.Nome);
 
             new CidadeDAO().Deletar(cidade);
+
+            // Sem configuração carregada (servidor em branco) a seleção falha e não há registro
+            AppConfiguracao configuracao = AppInfo.Configuracao;
+            AppInfo.Configuracao = null;
+            Assert.Null(ConexaoDB.SelecionarReg<Cidade>(typeof(Cidade), typeof(CidadeDAO)));
+            AppInfo.Configuracao = configuracao;
         }
     }
 }
