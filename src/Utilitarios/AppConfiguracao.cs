@@ -113,13 +113,13 @@ namespace DalneBex.Utilitarios {
         /// Desserializa as configurações de arquivo xml para o objeto <see cref="AppConfiguracao"/>
         /// </summary>
         /// <returns>
-        /// Retorna um novo objeto <see cref="AppConfiguracao"/>, caso o arquivo não tenha sido lido, retorna null
+        /// Retorna um novo objeto <see cref="AppConfiguracao"/>, caso um arquivo já existente não tenha sido lido, retorna null
         /// </returns>
         public static AppConfiguracao CarregarConfiguracao()
         {
             // Even freshly built defaults are saved and then read back from disk below, so the
-            // caller always gets the deserialized copy; if that save fails, the read can fail too
-            // and yield null.
+            // caller gets the deserialized copy; if that save fails, the read fails too and the
+            // defaults built here are returned.
             AppConfiguracao configuracao = null;
             
             // Verifica se o arquivo não existe
@@ -160,7 +160,7 @@ namespace DalneBex.Utilitarios {
             }
             
             // Carrega o arquivo de configuração
-            configuracao = LerArquivoConfiguracao<AppConfiguracao> ( AppConfiguracao.diretorioCompletoConfiguracao );
+            configuracao = LerArquivoConfiguracao<AppConfiguracao> ( AppConfiguracao.diretorioCompletoConfiguracao ) ?? configuracao;
 
             
             // Verifica se a configuracao foi carregada
@@ -170,7 +170,7 @@ namespace DalneBex.Utilitarios {
                 bool servidorNulo = Utilitario.StringIsNullOrEmptyOrWhiteSpace( configuracao.Db_servidor );
                 // A null result here means a blank server. This check runs before the
                 // one-connection copy below, so it tests the value read from the file. Callers
-                // also get null when reading the file fails.
+                // also get null when reading a file that already existed fails.
                 if ( servidorNulo ) {
                     return null;
                 }

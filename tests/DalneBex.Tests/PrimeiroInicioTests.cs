@@ -36,9 +36,15 @@ namespace DalneBex.Tests
                 configuracao.Db_servidor = " ";
                 configuracao.Salvar();
                 Assert.Null(AppConfiguracao.CarregarConfiguracao());
+
+                // Um config que não pode ser gravado (uma pasta com o nome do arquivo): valem os padrões
+                File.Delete(arquivo);
+                Directory.CreateDirectory(arquivo);
+                Assert.Equal("localhost", AppConfiguracao.CarregarConfiguracao().Db_servidor);
             }
             finally
             {
+                if (Directory.Exists(arquivo)) Directory.Delete(arquivo);
                 File.Delete(arquivo);
             }
         }
