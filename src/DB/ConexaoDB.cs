@@ -306,6 +306,8 @@ namespace DalneBex.DB
                 UsuarioDAO dao = new UsuarioDAO();
                 dao.CadastrarUsuarioPadrao();
             }
+
+            _conexao.Close();
         }
 
         private void ExecutarScripts()

@@ -343,9 +343,11 @@ public int VerificarTemCidade()
     //--------------------------------------------
     _Cmd.CommandText = string.Format("SELECT COUNT(id) FROM {0}.cidade", AppInfo.Configuracao.Db_nome);
 
-    int.TryParse(_Cmd.ExecuteScalar().ToString(), out qtdRecord);
-
-    _Cmd.Connection.Close();
+    try {
+        int.TryParse(_Cmd.ExecuteScalar().ToString(), out qtdRecord);
+    } finally {
+        _Cmd.Connection.Close();
+    }
     return qtdRecord;
 }
 
