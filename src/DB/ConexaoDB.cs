@@ -441,8 +441,8 @@ namespace DalneBex.DB
                 DalneBex.Properties.Resources.question_bola_azul,
                 new DialogResult[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel });
 
-            if (dlg == DialogResult.No)
-                return DialogResult.No;
+            if (dlg != DialogResult.Yes)
+                return dlg;
 
             try
             {
