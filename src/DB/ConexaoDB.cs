@@ -498,7 +498,7 @@ namespace DalneBex.DB
 
             string arquivoBackup = Path.Combine(Application.StartupPath, "Backups", "backup");
             string arquivoBackupConfiguracao = Path.Combine(Application.StartupPath, "Backups", "backup.ini");
-            string arquivoBkpFinal = DateTime.Now.ToString("dd-MM-yyyy-hh-mm-") + new Random().Next(0, 999).ToString() + ".znb";
+            string arquivoBkpFinal = DateTime.Now.ToString("dd-MM-yyyy-HH-mm-") + new Random().Next(0, 999).ToString() + ".znb";
             string arquivoBackupFinal = Path.Combine(Application.StartupPath, "Backups", arquivoBkpFinal);
 
             if (File.Exists(arquivoBackup)) File.Delete(arquivoBackup);
@@ -519,7 +519,7 @@ namespace DalneBex.DB
             }
 
             ArquivoINI arquivoINI = new ArquivoINI(arquivoBackupConfiguracao);
-            arquivoINI.Gravar("info", "data_backup", DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss"));
+            arquivoINI.Gravar("info", "data_backup", DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"));
             arquivoINI.Gravar("info", "tamanho", new System.IO.FileInfo(arquivoBackup).Length.ToString());
 
             arquivoINI.Gravar("mysqld", "max_allowed_packet", "500M");
