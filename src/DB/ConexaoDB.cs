@@ -200,7 +200,7 @@ namespace DalneBex.DB
                 {
                     script.Query = Environment.NewLine;
 
-                    script.Query += DalneBex.Properties.Resources.CreateDFeBaixado; ;
+                    script.Query += DalneBex.Properties.Resources.CreateDFeBaixado;
                     script.Query += Environment.NewLine;
                     script.Query += DalneBex.Properties.Resources.CreateCertificado;
                     script.Query += ddlSQL;
@@ -223,9 +223,7 @@ namespace DalneBex.DB
                     script.Query = ddlSQL;
                 }
 
-                int nroScript = script.Execute();
-
-                string statement = nroScript.ToString();
+                script.Execute();
 
                 _conexao.Close();
 
@@ -338,7 +336,6 @@ namespace DalneBex.DB
                     {
                         foreach (FileInfo arquivo in arquivos)
                         {
-                            texto = string.Empty;
                             texto = File.ReadAllText(arquivo.FullName, System.Text.Encoding.Default);
 
                             texto = texto.Replace("\r", "");
@@ -451,7 +448,7 @@ namespace DalneBex.DB
                 string msiMySQL = Path.Combine(appDirectory, "Redist", @"welletra_mysql.msi");
                 string pathMySqlServer = Path.Combine(pathMySqlDirectory, @"bin", @"mysqld.exe");
                 string pathMySql = Path.Combine(pathMySqlDirectory, @"bin", @"mysql.exe");
-                string nomeServico = "welletra" + "_MySQL";
+                string nomeServico = "welletra_MySQL";
 
                 if (File.Exists(msiMySQL))
                 {

@@ -89,7 +89,7 @@ public override T Inserir<T>(T modelo) {
         UnTipo.UsuarioInclusao = AppInfo.UsuarioLogado;
         _Cmd.Dispose();
 
-        return (T) Convert.ChangeType(Selecionar<Cidade>(string.Format(" id = {0}", UnTipo.Id)), typeof(T)); ;
+        return (T) Convert.ChangeType(Selecionar<Cidade>(string.Format(" id = {0}", UnTipo.Id)), typeof(T));
 
     } catch (Exception err) {
 
@@ -312,7 +312,7 @@ public override List<T> Listar<T>(string filtro) {
         _Reader.Dispose();
         _Cmd.Dispose();
         //--------------------------------------------
-        return (List<T>) _ListCidades.OfType<T>().ToList();
+        return _ListCidades.OfType<T>().ToList();
 
     } catch (Exception err) {
         Utilitario.Log(string.Format("Ocorreu um problema ao selecionar as cidade. Detalhes: {0}", err.ToString()), true);
@@ -429,7 +429,7 @@ public override List<Object> ListarObjetos(string filtro) {
         _Reader.Dispose();
         _Cmd.Dispose();
         //--------------------------------------------
-        return (List<object>) _ListCidades.OfType<object>().ToList();
+        return _ListCidades.OfType<object>().ToList();
 
     } catch (Exception err) {
         Utilitario.Log(string.Format("Ocorreu um problema ao selecionar as cidade. Detalhes: {0}", err.ToString()), true);
