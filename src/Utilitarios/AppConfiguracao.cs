@@ -456,7 +456,7 @@ namespace DalneBex.Utilitarios {
         /// </summary>
         public void Salvar()
         {
-            SalvarConfigurcao<AppConfiguracao>( AppConfiguracao.diretorioCompletoConfiguracao, this );
+            SalvarConfiguracao<AppConfiguracao>( AppConfiguracao.diretorioCompletoConfiguracao, this );
         }
         
         /// <summary>
@@ -474,7 +474,7 @@ namespace DalneBex.Utilitarios {
         /// <param name="append"> 
         /// Se setado como <c>true</c> salva as alterações em um arquivo já existente, caso contrário setado como <c>false</c>, cria um novo arquivo 
         /// </param>
-        private void SalvarConfigurcao<T>( string arquivo, T objeto, bool append = false ) where T : new()
+        private void SalvarConfiguracao<T>( string arquivo, T objeto, bool append = false ) where T : new()
         {
             TextWriter tw =  null;
             try {
