@@ -38,7 +38,7 @@ public override T Inserir<T>(T modelo) {
         //--------------------------------------------
         // Cria conversor de tipo modelo
         //--------------------------------------------
-        Cidade UnTipo = modelo as Cidade;
+        Cidade cidade = modelo as Cidade;
         //--------------------------------------------
 
         dmlSQL = string.Format("INSERT INTO {9}.cidade(" +
@@ -55,13 +55,13 @@ public override T Inserir<T>(T modelo) {
             "@uf",
 
           // Field=codigo_ibge, Type=int(11), Null=NO, Key=, Default=0, Extra=
-              UnTipo.CodigoIbge,
+              cidade.CodigoIbge,
           // Field=nome, Type=varchar(255), Null=NO, Key=, Default=, Extra=
 
             "@nome",
 
           // Field=inativo, Type=tinyint(1), Null=NO, Key=, Default=0, Extra=
-            ((UnTipo.Inativo == true) ? "1" : "0"),
+            ((cidade.Inativo == true) ? "1" : "0"),
 
           // Field=observacao, Type=varchar(255), Null=NO, Key=, Default=, Extra=
 
@@ -81,15 +81,15 @@ public override T Inserir<T>(T modelo) {
 
         _Conn.Open();
         MySqlCommand _Cmd = new MySqlCommand(dmlSQL, _Conn);
-        _Cmd.Parameters.AddWithValue("@uf", ObjectUtil.StringExata(UnTipo.Uf,2,false));
-        _Cmd.Parameters.AddWithValue("@nome", ObjectUtil.StringExata(UnTipo.Nome,255,false));
-        _Cmd.Parameters.AddWithValue("@observacao", UnTipo.Observacao ?? string.Empty);
-        UnTipo.Id = Convert.ToInt32(_Cmd.ExecuteScalar());
-        UnTipo.DataInclusao = DateTime.Now;
-        UnTipo.UsuarioInclusao = AppInfo.UsuarioLogado;
+        _Cmd.Parameters.AddWithValue("@uf", ObjectUtil.StringExata(cidade.Uf,2,false));
+        _Cmd.Parameters.AddWithValue("@nome", ObjectUtil.StringExata(cidade.Nome,255,false));
+        _Cmd.Parameters.AddWithValue("@observacao", cidade.Observacao ?? string.Empty);
+        cidade.Id = Convert.ToInt32(_Cmd.ExecuteScalar());
+        cidade.DataInclusao = DateTime.Now;
+        cidade.UsuarioInclusao = AppInfo.UsuarioLogado;
         _Cmd.Dispose();
 
-        return (T) Convert.ChangeType(Selecionar<Cidade>(string.Format(" id = {0}", UnTipo.Id)), typeof(T));
+        return (T) Convert.ChangeType(Selecionar<Cidade>(string.Format(" id = {0}", cidade.Id)), typeof(T));
 
     } catch (Exception err) {
 
@@ -118,7 +118,7 @@ public override T Atualizar<T>(T modelo) {
         //--------------------------------------------
         // Cria conversor de tipo modelo
         //--------------------------------------------
-        Cidade UnTipo = modelo as Cidade;
+        Cidade cidade = modelo as Cidade;
         //--------------------------------------------
         dmlSQL = string.Format("UPDATE {8}.cidade SET" +
 
@@ -136,13 +136,13 @@ public override T Atualizar<T>(T modelo) {
             "@uf",
 
           // Field=codigo_ibge, Type=int(11), Null=NO, Key=, Default=0, Extra=
-              UnTipo.CodigoIbge,
+              cidade.CodigoIbge,
           // Field=nome, Type=varchar(255), Null=NO, Key=, Default=, Extra=
 
             "@nome",
 
           // Field=inativo, Type=tinyint(1), Null=NO, Key=, Default=0, Extra=
-            ((UnTipo.Inativo == true) ? "1" : "0"),
+            ((cidade.Inativo == true) ? "1" : "0"),
 
           // Field=observacao, Type=varchar(255), Null=NO, Key=, Default=, Extra=
 
@@ -155,21 +155,21 @@ public override T Atualizar<T>(T modelo) {
           // Field=data_alteracao, Type=datetime, Null=NO, Key=, Default=0000-00-00 00:00:00, Extra=
             ObjectUtil.DateTimeSQL(DateTime.Now, false),
 
-          UnTipo.Id,
+          cidade.Id,
 		  AppInfo.Configuracao.Db_nome
         );
 
         _Conn.Open();
         MySqlCommand _Cmd = new MySqlCommand(dmlSQL, _Conn);
-        _Cmd.Parameters.AddWithValue("@uf", ObjectUtil.StringExata(UnTipo.Uf,2,false));
-        _Cmd.Parameters.AddWithValue("@nome", ObjectUtil.StringExata(UnTipo.Nome,255,false));
-        _Cmd.Parameters.AddWithValue("@observacao", UnTipo.Observacao ?? string.Empty);
+        _Cmd.Parameters.AddWithValue("@uf", ObjectUtil.StringExata(cidade.Uf,2,false));
+        _Cmd.Parameters.AddWithValue("@nome", ObjectUtil.StringExata(cidade.Nome,255,false));
+        _Cmd.Parameters.AddWithValue("@observacao", cidade.Observacao ?? string.Empty);
         _Cmd.ExecuteNonQuery();
-        UnTipo.DataAlteracao = DateTime.Now;
-        UnTipo.UsuarioAlteracao = AppInfo.UsuarioLogado;
+        cidade.DataAlteracao = DateTime.Now;
+        cidade.UsuarioAlteracao = AppInfo.UsuarioLogado;
         _Cmd.Dispose();
 
-        return (T) Convert.ChangeType(UnTipo, typeof(T));
+        return (T) Convert.ChangeType(cidade, typeof(T));
 
     } catch (Exception err) {
 
@@ -200,18 +200,18 @@ public override T Deletar<T>(T modelo, bool update = false) {
         //--------------------------------------------
         // Cria conversor de tipo modelo
         //--------------------------------------------
-        Cidade UnTipo = modelo as Cidade;
+        Cidade cidade = modelo as Cidade;
         //--------------------------------------------
 
-        dmlSQL = string.Format("DELETE FROM {1}.cidade WHERE Id = {0}", UnTipo.Id, AppInfo.Configuracao.Db_nome);
+        dmlSQL = string.Format("DELETE FROM {1}.cidade WHERE Id = {0}", cidade.Id, AppInfo.Configuracao.Db_nome);
 
         _Conn.Open();
         MySqlCommand _Cmd = new MySqlCommand(dmlSQL, _Conn);
         _Cmd.ExecuteNonQuery();
         _Cmd.Dispose();
-        UnTipo = Selecionar<Cidade>(string.Empty);
+        cidade = Selecionar<Cidade>(string.Empty);
 
-        return (T)Convert.ChangeType(UnTipo, typeof(T));
+        return (T)Convert.ChangeType(cidade, typeof(T));
 
     } catch (Exception err) {
         Utilitario.Log(string.Format("Ocorreu um problema ao deletar o cidade. Detalhes: {0}", err.ToString()), true);

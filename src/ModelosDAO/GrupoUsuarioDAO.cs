@@ -180,20 +180,20 @@ namespace DalneBex.ModelosDAO
                 MySqlDataReader reader = comando.ExecuteReader();
                 while (reader.Read())
                 {
-                    GrupoUsuario c = new GrupoUsuario();
-                    c.Id = reader.GetInt32("Id");
-                    c.Nome = reader.GetString("Nome");
-                    c.DataInclusao = ObjectUtil.GetDateTimeDB(reader["data_inclusao"]);                    
-                    c.DataAlteracao = ObjectUtil.GetDateTimeDB(reader["data_alteracao"]);
+                    GrupoUsuario grupo = new GrupoUsuario();
+                    grupo.Id = reader.GetInt32("Id");
+                    grupo.Nome = reader.GetString("Nome");
+                    grupo.DataInclusao = ObjectUtil.GetDateTimeDB(reader["data_inclusao"]);                    
+                    grupo.DataAlteracao = ObjectUtil.GetDateTimeDB(reader["data_alteracao"]);
 
                     UsuarioDAO usuarioDAO = new UsuarioDAO();
-                    c.UsuarioInclusao = usuarioDAO.GetUsuarioRegistro(reader["usuario_inclusao_id"], true);
-                    c.UsuarioAlteracao = usuarioDAO.GetUsuarioRegistro(reader["usuario_alteracao_id"], true);
+                    grupo.UsuarioInclusao = usuarioDAO.GetUsuarioRegistro(reader["usuario_inclusao_id"], true);
+                    grupo.UsuarioAlteracao = usuarioDAO.GetUsuarioRegistro(reader["usuario_alteracao_id"], true);
 
-                    c.Observacao = reader.GetString("Observacao");
-                    c.Inativo = reader.GetBoolean("Inativo");
+                    grupo.Observacao = reader.GetString("Observacao");
+                    grupo.Inativo = reader.GetBoolean("Inativo");
 
-                    listaRetorno.Add(c);
+                    listaRetorno.Add(grupo);
                 }
                 reader.Dispose();
                 comando.Dispose();
@@ -240,20 +240,20 @@ namespace DalneBex.ModelosDAO
                 MySqlDataReader reader = comando.ExecuteReader();
                 while (reader.Read())
                 {
-                    GrupoUsuario c = new GrupoUsuario();
-                    c.Id = reader.GetInt32("Id");
-                    c.Nome = reader.GetString("Nome");
-                    c.DataInclusao = ObjectUtil.GetDateTimeDB(reader["data_inclusao"]);
-                    c.DataAlteracao = ObjectUtil.GetDateTimeDB(reader["data_alteracao"]);
+                    GrupoUsuario grupo = new GrupoUsuario();
+                    grupo.Id = reader.GetInt32("Id");
+                    grupo.Nome = reader.GetString("Nome");
+                    grupo.DataInclusao = ObjectUtil.GetDateTimeDB(reader["data_inclusao"]);
+                    grupo.DataAlteracao = ObjectUtil.GetDateTimeDB(reader["data_alteracao"]);
 
                     UsuarioDAO usuarioDAO = new UsuarioDAO();
-                    c.UsuarioInclusao = usuarioDAO.GetUsuarioRegistro(reader["usuario_inclusao_id"], false);
-                    c.UsuarioAlteracao = usuarioDAO.GetUsuarioRegistro(reader["usuario_alteracao_id"], false);
+                    grupo.UsuarioInclusao = usuarioDAO.GetUsuarioRegistro(reader["usuario_inclusao_id"], false);
+                    grupo.UsuarioAlteracao = usuarioDAO.GetUsuarioRegistro(reader["usuario_alteracao_id"], false);
 
-                    c.Observacao = reader.GetString("Observacao");
-                    c.Inativo = reader.GetBoolean("Inativo");
+                    grupo.Observacao = reader.GetString("Observacao");
+                    grupo.Inativo = reader.GetBoolean("Inativo");
 
-                    listaRetorno.Add(c);
+                    listaRetorno.Add(grupo);
                 }
                 reader.Dispose();
                 comando.Dispose();
@@ -296,20 +296,20 @@ namespace DalneBex.ModelosDAO
                 MySqlDataReader reader = comando.ExecuteReader();
                 while (reader.Read())
                 {
-                    GrupoUsuario c = new GrupoUsuario();
-                    c.Id = reader.GetInt32("Id");
-                    c.Nome = reader.GetString("Nome");
-                    c.DataInclusao = ObjectUtil.GetDateTimeDB(reader["data_inclusao"]);
-                    c.DataAlteracao = ObjectUtil.GetDateTimeDB(reader["data_alteracao"]);
+                    GrupoUsuario grupo = new GrupoUsuario();
+                    grupo.Id = reader.GetInt32("Id");
+                    grupo.Nome = reader.GetString("Nome");
+                    grupo.DataInclusao = ObjectUtil.GetDateTimeDB(reader["data_inclusao"]);
+                    grupo.DataAlteracao = ObjectUtil.GetDateTimeDB(reader["data_alteracao"]);
 
                     UsuarioDAO usuarioDAO = new UsuarioDAO();
-                    c.UsuarioInclusao = usuarioDAO.GetUsuarioRegistro(reader["usuario_inclusao_id"], true);
-                    c.UsuarioAlteracao = usuarioDAO.GetUsuarioRegistro(reader["usuario_alteracao_id"], true);
+                    grupo.UsuarioInclusao = usuarioDAO.GetUsuarioRegistro(reader["usuario_inclusao_id"], true);
+                    grupo.UsuarioAlteracao = usuarioDAO.GetUsuarioRegistro(reader["usuario_alteracao_id"], true);
 
-                    c.Observacao = reader.GetString("Observacao");
-                    c.Inativo = reader.GetBoolean("Inativo");
+                    grupo.Observacao = reader.GetString("Observacao");
+                    grupo.Inativo = reader.GetBoolean("Inativo");
 
-                    listaRetorno.Add(c);
+                    listaRetorno.Add(grupo);
                 }
                 reader.Dispose();
                 comando.Dispose();

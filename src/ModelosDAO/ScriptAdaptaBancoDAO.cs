@@ -32,7 +32,7 @@ namespace DalneBex.ModelosDAO
 
             try
             {
-                ScriptAdaptaBanco Modelo = modelo as ScriptAdaptaBanco;
+                ScriptAdaptaBanco script = modelo as ScriptAdaptaBanco;
 
                 dmlSQL = string.Format //Adiciona o script no banco de dados
                 (@"INSERT INTO {5}.scriptadaptacao(Autor, 
@@ -40,17 +40,17 @@ namespace DalneBex.ModelosDAO
  Script, 
  DataCriacao, 
   DataInclusao)
-  VALUES({0}, {1}, {2}, {3}, {4});  select last_insert_id();", Modelo.Autor.StringExata(255, false).StringSQL(),
-                                 Modelo.Motivo.StringSQL(),
-                                 Modelo.Script.StringSQL(),
-                                 Modelo.DataCriacao.DateTimeSQL(),
-                                 Modelo.DataInclusao.DateTimeSQL(), AppInfo.Configuracao.Db_nome);
+  VALUES({0}, {1}, {2}, {3}, {4});  select last_insert_id();", script.Autor.StringExata(255, false).StringSQL(),
+                                 script.Motivo.StringSQL(),
+                                 script.Script.StringSQL(),
+                                 script.DataCriacao.DateTimeSQL(),
+                                 script.DataInclusao.DateTimeSQL(), AppInfo.Configuracao.Db_nome);
 
                 conn.Open();
                 MySqlCommand dmlQuery = new MySqlCommand(dmlSQL, conn);
-                Modelo.Id = Convert.ToInt32(dmlQuery.ExecuteScalar());
+                script.Id = Convert.ToInt32(dmlQuery.ExecuteScalar());
                 dmlQuery.Dispose();
-                return (T)Convert.ChangeType(Modelo, typeof(T));
+                return (T)Convert.ChangeType(script, typeof(T));
             }
             #region catch
             catch (Exception ex)
@@ -79,7 +79,7 @@ namespace DalneBex.ModelosDAO
 
             try
             {
-                ScriptAdaptaBanco Modelo = modelo as ScriptAdaptaBanco;
+                ScriptAdaptaBanco script = modelo as ScriptAdaptaBanco;
                 dmlSQL = string.Format
                 (@"UPDATE {6}.scriptadaptacao SET 
  Autor = {0}, 
@@ -87,18 +87,18 @@ namespace DalneBex.ModelosDAO
  Script =  {2}, 
  DataCriacao = {3}, 
   DataInclusao = {4} 
- WHERE Id = {5}", Modelo.Autor.StringExata(255, false).StringSQL(),
-                                Modelo.Motivo.StringSQL(),
-                                Modelo.Script.StringSQL(),
-                                Modelo.DataCriacao.DateTimeSQL(),
-                                Modelo.DataInclusao.DateTimeSQL(),
-                                Modelo.Id, AppInfo.Configuracao.Db_nome);
+ WHERE Id = {5}", script.Autor.StringExata(255, false).StringSQL(),
+                                script.Motivo.StringSQL(),
+                                script.Script.StringSQL(),
+                                script.DataCriacao.DateTimeSQL(),
+                                script.DataInclusao.DateTimeSQL(),
+                                script.Id, AppInfo.Configuracao.Db_nome);
 
                 conn.Open();
                 MySqlCommand dmlQuery = new MySqlCommand(dmlSQL, conn);
                 dmlQuery.ExecuteNonQuery();
                 dmlQuery.Dispose();
-                return (T)Convert.ChangeType(Modelo, typeof(T));
+                return (T)Convert.ChangeType(script, typeof(T));
             }
             #region catch
             catch (Exception ex)
@@ -126,9 +126,9 @@ namespace DalneBex.ModelosDAO
 
             try
             {
-                ScriptAdaptaBanco Modelo = modelo as ScriptAdaptaBanco;
+                ScriptAdaptaBanco script = modelo as ScriptAdaptaBanco;
                 dmlSQL = string.Format
-                (@"DELETE FROM {1}.scriptadaptacao WHERE Id = {0}", Modelo.Id, AppInfo.Configuracao.Db_nome);
+                (@"DELETE FROM {1}.scriptadaptacao WHERE Id = {0}", script.Id, AppInfo.Configuracao.Db_nome);
 
                 conn.Open();
                 MySqlCommand dmlQuery = new MySqlCommand(dmlSQL, conn);
