@@ -524,8 +524,8 @@ namespace DalneBex.Utilitarios {
             }
             catch ( Exception ex ) {
                 Utilitario.Log( string.Format( "Ocorreu um erro ao ler o arquivo de configuração. Detalhes: {0}", ex.ToString() ), true );
-                // For a class, default(T) is null, and CarregarConfiguracao returns that null as
-                // is.
+                // For a class, default(T) is null; CarregarConfiguracao then returns the defaults
+                // it has just built, or null when the file already existed.
                 return default(T);
                 }
             finally {
