@@ -225,8 +225,6 @@ namespace DalneBex.DB
 
                 script.Execute();
 
-                _conexao.Close();
-
                 return executado;
             }
             catch (Exception error)
